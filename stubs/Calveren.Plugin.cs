@@ -66,7 +66,7 @@ namespace Calveren.Plugin
 
         public static void ObjectTransform_Z(ulong id, double angle)
         {
-            double c = Math.Cos(angle * Math.PI / 180), s = Math.Sin(angle * Math.PI / 180);
+            double r = angle * Math.PI / 180, c = Math.Cos(r), s = Math.Sin(r);
             Objects[id].Vertices = Objects[id].Vertices.Select(p => new Point(p.X * c - p.Y * s, p.X * s + p.Y * c, p.Z)).ToList();
         }
 

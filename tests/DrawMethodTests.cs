@@ -24,12 +24,12 @@ namespace DrawMethod_BBT_Y_TS_D_N.Tests
 
             Assert.Equal(new[] { "BBT_Y_TS_D_N" }, method.MethodKeys);
             var solid = Assert.Single(CCreateObject.Objects).Value;
-            // sin a = 1/2, tan P = 1: before the turn X spans -1..2, Y spans -2√3-2..-1.5√3+4, Z spans -3..-1;
+            // sin a = 1/2, tan P = 1: before the turn X spans 1..2, Y spans -2√3-2..-1.5√3+4, Z spans -3..-1;
             // turned by 90° (X, Y) -> (-Y, X), then moved by (10, 20, 30).
             double r3 = Math.Sqrt(3);
             Assert.Equal(6 + 1.5 * r3, solid.Vertices.Min(p => p.X), 9);
             Assert.Equal(12 + 2 * r3, solid.Vertices.Max(p => p.X), 9);
-            Assert.Equal(19, solid.Vertices.Min(p => p.Y), 9);
+            Assert.Equal(21, solid.Vertices.Min(p => p.Y), 9);
             Assert.Equal(22, solid.Vertices.Max(p => p.Y), 9);
             Assert.Equal(27, solid.Vertices.Min(p => p.Z), 9);
             Assert.Equal(29, solid.Vertices.Max(p => p.Z), 9);

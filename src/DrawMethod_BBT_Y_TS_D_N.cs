@@ -30,20 +30,20 @@ namespace DrawMethod_BBT_Y_TS_D_N
                 double tan_P = System.Math.Tan(d["P"] * Math.PI / 180);
                 double w = d["W"];
                 //弹道系
-                double sin_a = d["a"] * Math.PI / 180;
+                double a = d["a"] * Math.PI / 180;
                 //弹道系尺寸
                 //下砸系
                 double TB_TSW = TSW1 + TSW2;
-                double TB_TSL_bottom = (TSL2 + TSL3) / System.Math.Sin(sin_a);
-                double TB_TSL_top = (TSL2) / System.Math.Sin(sin_a);
-                double TB_ZJU = ZB_EXSIZE - TMH - (TB_TSW - w) / System.Math.Sin(sin_a) * tan_P;//弱结构层地坐标
-                double TB_ZJU2 = ZB_EXSIZE - TMH - (TB_TSW - w) / System.Math.Sin(sin_a) * tan_P + TSW3 / System.Math.Sin(sin_a) * tan_P;//第三层弱地坐标
-                double TB_ZJU3 = ZB_EXSIZE - TMH - (TB_TSW - w) / System.Math.Sin(sin_a) * tan_P + (TB_TSW - TSW1) / System.Math.Sin(sin_a) * tan_P;//第四层弱地坐标
+                double TB_TSL_bottom = (TSL2 + TSL3) / System.Math.Sin(a);
+                double TB_TSL_top = (TSL2) / System.Math.Sin(a);
+                double TB_ZJU = ZB_EXSIZE - TMH - (TB_TSW - w) / System.Math.Sin(a) * tan_P;//弱结构层地坐标
+                double TB_ZJU2 = ZB_EXSIZE - TMH - (TB_TSW - w) / System.Math.Sin(a) * tan_P + TSW3 / System.Math.Sin(a) * tan_P;//第三层弱地坐标
+                double TB_ZJU3 = ZB_EXSIZE - TMH - (TB_TSW - w) / System.Math.Sin(a) * tan_P + (TB_TSW - TSW1) / System.Math.Sin(a) * tan_P;//第四层弱地坐标
                 double TB_TZGD = TMH + TSH;//弱高度
-                double TB_TSDC = TSL1 / System.Math.Sin(sin_a);//第二层弱长带层顶长度
-                double TB_TSYCC = TB_TSW * System.Math.Tan(Math.Abs(sin_a - 0.5 * Math.PI));//第二层挑出长度
-                double TB_TSDC2 = TSW3 * System.Math.Tan(Math.Abs(sin_a - 0.5 * Math.PI));//第三层弱长带层顶长度
-                double TB_TSDC3 = (TB_TSW - TSW1) * System.Math.Tan(Math.Abs(sin_a - 0.5 * Math.PI));//第四层弱长带层顶长度
+                double TB_TSDC = TSL1 / System.Math.Sin(a);//第二层弱长带层顶长度
+                double TB_TSYCC = TB_TSW * System.Math.Tan(Math.Abs(a - 0.5 * Math.PI));//第二层挑出长度
+                double TB_TSDC2 = TSW3 * System.Math.Tan(Math.Abs(a - 0.5 * Math.PI));//第三层弱长带层顶长度
+                double TB_TSDC3 = (TB_TSW - TSW1) * System.Math.Tan(Math.Abs(a - 0.5 * Math.PI));//第四层弱长带层顶长度
                 //方向系
                 double x = d["x"];
                 double y = d["y"];
